@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.SceneManagement;
-using VacuumShaders.TerrainToMesh;
 using AppAdvisory.Ads;
 using UnityEngine.UI;
 using System;
