@@ -129,11 +129,15 @@ public class LosProTests : SceneTest
 	}
 
 	[Fact]
-	public void RangeQueueAndCacheRules()
+	public void TheTargetDecidesWhetherItIsInRange()
 	{
 		Assert.True(((IObserver)null).IsTargetInRange(new Target { inRange = true }));
 		Assert.False(((IObserver)null).IsTargetInRange(new Target()));
+	}
 
+	[Fact]
+	public void QueueDropsTheOldestAndKeepsAtLeastOne()
+	{
 		var queue = new FixedSizeQueue<int>(2);
 		queue.Enqueue(1);
 		queue.Enqueue(2);
@@ -143,7 +147,11 @@ public class LosProTests : SceneTest
 		single.Enqueue(1);
 		single.Enqueue(2);
 		Assert.Equal(new[] { 2 }, single);
+	}
 
+	[Fact]
+	public void SightCacheIsGeneratedOncePerTarget()
+	{
 		var cache = new SightCache2D(new SightConfiguration());
 		var target = new Target();
 		Assert.True(cache.GenerateCache(target));
