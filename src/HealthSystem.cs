@@ -7,10 +7,13 @@ public class HealthSystem : MonoBehaviour
     public GameObject fire;
 	
 	public void EnemyDamage (float damage ) {
+        // A destroyed zone takes no more damage, so it counts once.
+        if (health <= 0)
+        {
+            return;
+        }
         health -= damage;
         print(health);
-        // Any hit at or below zero counts, so damage after death runs this block again and counts
-        // the same target more than once.
         if (health <= 0)
         {
             ExplodeEnemyZone();
@@ -20,8 +23,6 @@ public class HealthSystem : MonoBehaviour
         if (health <= 0)
         {
             GameObjective.ObjectiveWantToComplete++;
-            // The level completes only when the count equals the total exactly; an extra count
-            // skips past that total.
             if (GameObjective.NumberOfObjectiveInScene == GameObjective.ObjectiveWantToComplete)
             {
                 GameObjective.LevelComplete();
@@ -41,9 +42,12 @@ public class HealthSystem : MonoBehaviour
         {
             rend.material.color = Color.black;
         }
-        // Find only sees active objects, so this call works only while the arrow canvas is still
-        // active.
-        GameObject.Find("ArrowConvas").SetActive(false);
+        // Find only sees active objects: once the arrow canvas is hidden, later zones find none.
+        GameObject arrow = GameObject.Find("ArrowConvas");
+        if (arrow != null)
+        {
+            arrow.SetActive(false);
+        }
 
     }
 }

@@ -29,9 +29,7 @@ public class LevelProgressStatus : MonoBehaviour {
 
             else if (level == SMLevelStatus.Open || level == SMLevelStatus.Visited  || level == SMLevelStatus.Done)
             {
-                // Unlocking uses the tag search, whose order is not guaranteed to match
-                // levelButtons, while locking uses the inspector array.
-                taggedButtons[element].GetComponentInChildren<Button>().interactable = true;
+                levelButtons[element].GetComponentInChildren<Button>().interactable = true;
             }
             
         }

@@ -15,12 +15,12 @@ public class LevelSelectionUI : MonoBehaviour {
     public void LoadFirstLevel()
     {
         GameEnvironment.Instance.SceneManager.LoadFirstLevel();
-        StartCoroutine(LevelCoroutine());
+        StartCoroutine(LevelCoroutine(GameEnvironment.Instance.SceneManager.LevelProgress.CurrentLevelId));
     }
 
     public void LoadNextLevel()
     {
-        StartCoroutine(LevelCoroutine());
+        StartCoroutine(LevelCoroutine(EventSystem.current.currentSelectedGameObject.name));
         
         // The clicked button's name is the scene name, so each level button must be named exactly
         // after its scene.
@@ -34,16 +34,14 @@ public class LevelSelectionUI : MonoBehaviour {
     }
 
 
-    IEnumerator LevelCoroutine()
+    IEnumerator LevelCoroutine(string levelName)
     {
         // Find cannot see inactive objects, so running this coroutine a second time after these
         // are hidden fails.
         GameObject.Find("BG").SetActive(false);
         GameObject.Find("BackBtn").SetActive(false);
         LoadingScene.SetActive(true);
-        // Reads the selected button when the coroutine starts, so it must run while the click is
-        // still current.
-        AsyncOperation async = SceneManager.LoadSceneAsync(EventSystem.current.currentSelectedGameObject.name);
+        AsyncOperation async = SceneManager.LoadSceneAsync(levelName);
         while (!async.isDone)
         {
             LoadingBar.fillAmount = async.progress / 0.9f;

@@ -39,7 +39,6 @@ public class GameTests : SceneTest
 		zone.fire = Add("Fire", zone.gameObject);
 		zone.explosion.SetActive(false);
 		zone.fire.SetActive(false);
-		Add("ArrowConvas", zone.gameObject);
 		return zone;
 	}
 
@@ -160,6 +159,7 @@ public class GameTests : SceneTest
 	public void DestroyedZonesCountAsObjectivesUntilTheLevelCompletes()
 	{
 		Level();
+		Add("ArrowConvas");
 		var first = Zone();
 		var second = Zone();
 		Engine.Step(0.1f);
@@ -173,8 +173,10 @@ public class GameTests : SceneTest
 		Assert.Equal(Color.black, first.GetComponent<MeshRenderer>().material.color);
 		Assert.Null(first.GetComponent<MapMarker>());
 		Assert.True(GameObjective.SecondObjective);
-		Assert.Single(GameObject.FindGameObjectsWithTag("Untagged"), o => o.name == "ArrowConvas");
+		Assert.Null(GameObject.Find("ArrowConvas"));
 		Assert.True(objective.ObjectiveClearMessage.activeSelf);
+		first.EnemyDamage(10f);
+		Assert.Equal(1, GameObjective.ObjectiveWantToComplete);
 		Assert.False(objective.LevelCompletePanel.activeSelf);
 
 		second.EnemyDamage(20f);
@@ -215,7 +217,8 @@ public class GameTests : SceneTest
 		GameEnvironment.Instance.SceneManager.Levels = new[] { "Desert", "Forest", "SnowLand" };
 		GameEnvironment.Instance.SceneManager.LoadFirstLevel();
 		GameEnvironment.Instance.SceneManager.LoadNextLevel();
-		var buttons = new[] { "Desert", "Forest", "SnowLand" }.Select(n => Add(n, null, typeof(Button))).ToArray();
+		// The tag search finds the buttons in the reverse of level order.
+		var buttons = new[] { "SnowLand", "Forest", "Desert" }.Select(n => Add(n, null, typeof(Button))).Reverse().ToArray();
 		foreach (var button in buttons)
 		{
 			button.tag = "LevelButton";
@@ -226,8 +229,10 @@ public class GameTests : SceneTest
 		Assert.Equal(new[] { true, true, false }, buttons.Select(b => b.GetComponent<Button>().interactable));
 	}
 
-	[Fact]
-	public void ClickedLevelLoadsWithTheBarAndIsRecorded()
+	[Theory]
+	[InlineData("SnowLand", false, "SnowLand")]
+	[InlineData("PlayBtn", true, "Desert")]
+	public void ClickedLevelLoadsWithTheBarAndIsRecorded(string clicked, bool firstLaunch, string level)
 	{
 		Add("BG");
 		Add("BackBtn");
@@ -236,17 +241,24 @@ public class GameTests : SceneTest
 		var selection = Add("Menu").AddComponent<LevelSelectionUI>();
 		selection.LoadingScene = loading;
 		selection.LoadingBar = Add("Bar", loading, typeof(RectTransform), typeof(Image)).GetComponent<Image>();
-		EventSystem.current.currentSelectedGameObject = Add("SnowLand");
-		selection.LoadNextLevel();
+		EventSystem.current.currentSelectedGameObject = Add(clicked);
+		if (firstLaunch)
+		{
+			selection.LoadFirstLevel();
+		}
+		else
+		{
+			selection.LoadNextLevel();
+		}
 		Assert.Null(GameObject.Find("BG"));
 		Assert.Null(GameObject.Find("BackBtn"));
 		Assert.True(loading.activeSelf);
-		Assert.Equal("SnowLand", GameEnvironment.Instance.SceneManager.LevelProgress.CurrentLevelId);
-		Assert.Equal(SMLevelStatus.Visited, GameEnvironment.Instance.SceneManager.LevelProgress.GetLevelStatus("SnowLand"));
+		Assert.Equal(level, GameEnvironment.Instance.SceneManager.LevelProgress.CurrentLevelId);
+		Assert.Equal(SMLevelStatus.Visited, GameEnvironment.Instance.SceneManager.LevelProgress.GetLevelStatus(level));
 		Run(0.2f);
 		Assert.Equal(1f / 3f, selection.LoadingBar.fillAmount, 3);
 		Run(0.2f);
-		Assert.Equal("SnowLand", SceneManager.GetActiveScene().name);
+		Assert.Equal(level, SceneManager.GetActiveScene().name);
 	}
 
 	[Fact]

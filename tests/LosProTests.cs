@@ -180,5 +180,11 @@ public class LosProTests : SceneTest
 		Assert.Same(item, pool.Get());
 		Assert.Equal(Vector3.one, item.transform.localScale);
 		Assert.Equal(Quaternion.identity, item.transform.localRotation);
+
+		pool.Destroy(item);
+		pool.DestroyAll();
+		Engine.Step(0.1f);
+		Assert.True(item == null);
+		Assert.Null(pool.Get(false));
 	}
 }

@@ -105,8 +105,9 @@ namespace Caldavia.LosPro
 		{
 			foreach (var item in _inactiveObjectsPool)
 			{
-				Destroy(item);
+				Object.Destroy(item.gameObject);
 			}
+			_inactiveObjectsPool.Clear();
 		}
 	}
 }
