@@ -10,11 +10,8 @@ public class LevelProgressStatus : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-        GameObject[] taggedButtons = GameObject.FindGameObjectsWithTag("LevelButton");
-        
-
-        // Sized from the inspector array, so the button arrays need at least as many entries as
-        // there are levels.
+        // Sized from the inspector array, so levelButtons needs at least as many entries as there
+        // are levels.
         levelName = new string[levelButtons.Length];
 
         for (int element = 0; element < GameEnvironment.Instance.SceneManager.Levels.Length; element++)

@@ -217,7 +217,7 @@ public class GameTests : SceneTest
 		GameEnvironment.Instance.SceneManager.Levels = new[] { "Desert", "Forest", "SnowLand" };
 		GameEnvironment.Instance.SceneManager.LoadFirstLevel();
 		GameEnvironment.Instance.SceneManager.LoadNextLevel();
-		// The tag search finds the buttons in the reverse of level order.
+		// Created, and so tagged, in the reverse of level order: only levelButtons lines up with the levels.
 		var buttons = new[] { "SnowLand", "Forest", "Desert" }.Select(n => Add(n, null, typeof(Button))).Reverse().ToArray();
 		foreach (var button in buttons)
 		{
