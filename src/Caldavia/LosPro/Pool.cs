@@ -40,8 +40,7 @@ namespace Caldavia.LosPro
 		[UsedImplicitly]
 		public T Instantiate()
 		{
-			T t = _baseObject;
-			var obj = Object.Instantiate(t.gameObject);
+			var obj = Object.Instantiate(_baseObject.gameObject);
 			obj.transform.SetParent(_rootObject);
 			// New copies start inactive and stay on the stack until Get hands them out.
 			obj.gameObject.SetActive(false);
