@@ -10,12 +10,12 @@ public class MGERocketCollision : MonoBehaviour {
     {
 
 
-        GameObject  x= Instantiate(createThis, transform.position, transform.rotation);
+        GameObject effect = Instantiate(createThis, transform.position, transform.rotation);
         // Detached so the effect survives when the rocket is destroyed.
-        x.transform.parent = null;
+        effect.transform.parent = null;
         // Removing the Rigidbody leaves the rocket where it struck.
         Destroy(gameObject.GetComponent<Rigidbody>());
-        Destroy(x, 3f);
+        Destroy(effect, 3f);
 
         if (collision.collider.tag == "Tank" && GameObject.FindGameObjectWithTag("MainCamera") != null)
         {
