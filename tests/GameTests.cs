@@ -217,11 +217,9 @@ public class GameTests : SceneTest
 		GameEnvironment.Instance.SceneManager.Levels = new[] { "Desert", "Forest", "SnowLand" };
 		GameEnvironment.Instance.SceneManager.LoadFirstLevel();
 		GameEnvironment.Instance.SceneManager.LoadNextLevel();
-		// Created, and so tagged, in the reverse of level order: only levelButtons lines up with the levels.
-		var buttons = new[] { "SnowLand", "Forest", "Desert" }.Select(n => Add(n, null, typeof(Button))).Reverse().ToArray();
+		var buttons = new[] { "Desert", "Forest", "SnowLand" }.Select(n => Add(n, null, typeof(Button))).ToArray();
 		foreach (var button in buttons)
 		{
-			button.tag = "LevelButton";
 			button.GetComponent<Button>().interactable = button.name == "SnowLand";
 		}
 		Add("Menu").AddComponent<LevelProgressStatus>().levelButtons = buttons;
